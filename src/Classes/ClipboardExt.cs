@@ -76,7 +76,8 @@ namespace DolphinTextEditorMenu.Classes
 
         /// <summary>
         /// Copies the foreground window's selection with Ctrl+C, or else with Ctrl+Insert. Returns
-        /// false when neither puts any text on the clipboard.
+        /// false when neither puts anything on the clipboard; files copied in a file manager count,
+        /// for Get file names.
         /// </summary>
         public static bool Copy()
         {
@@ -92,7 +93,7 @@ namespace DolphinTextEditorMenu.Classes
                     SendKeyCombination(VK_CONTROL, VK_INSERT);
                 }
 
-                if (PumpMessages(CopyWaitMilliseconds, () => Clipboard.ContainsText()))
+                if (PumpMessages(CopyWaitMilliseconds, ClipboardHoldsData))
                 {
                     fCopyPasteType = type;
                     return true;
@@ -128,6 +129,12 @@ namespace DolphinTextEditorMenu.Classes
             }
 
             PumpMessages(PasteWaitMilliseconds, () => false);
+        }
+
+        private static bool ClipboardHoldsData()
+        {
+            IDataObject data = Clipboard.GetDataObject();
+            return data != null && data.GetFormats().Length > 0;
         }
 
         private static void SendKeyCombination(byte modifier, byte key)
