@@ -195,10 +195,23 @@ namespace DolphinTextEditorMenu
 
         public void OpenForm(FormType formType, string text)
         {
+            // About, Help and IgnoredPrograms have no form here.
             switch (formType)
             {
+                case FormType.Donate:
+                    new frmDonate().Show();
+                    break;
+                case FormType.Language:
+                    new frmLanguage(this).Show();
+                    break;
+                case FormType.Options:
+                    new frmOptions(this).Show();
+                    break;
                 case FormType.SelectMenuItems:
                     new frmSelectMenuItems(this).Show();
+                    break;
+                case FormType.WordCount:
+                    new frmWordCount(text).Show();
                     break;
             }
         }

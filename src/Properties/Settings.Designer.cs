@@ -73,5 +73,14 @@ namespace DolphinTextEditorMenu.Properties {
                 this["Language"] = value;
             }
         }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://www.paypal.com/donate")]
+        public string DonateUrl {
+            get {
+                return ((string)(this["DonateUrl"]));
+            }
+        }
     }
 }

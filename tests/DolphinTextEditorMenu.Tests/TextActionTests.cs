@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Windows.Forms;
 using DolphinTextEditorMenu.Classes;
@@ -113,6 +114,30 @@ namespace DolphinTextEditorMenu.Tests
 
             Assert.Equal("AB", Desktop.RunAction(TextAction.CaseUpper.ToString(), "ab"));
             Assert.Equal("the user's", Desktop.OnUi(() => Clipboard.GetText()));
+        }
+
+        [Fact]
+        public void GetFileNamesPutsTheCopiedFilesOnTheClipboard()
+        {
+            // Here the other program copies files, as a file manager does.
+            KeyEventHandler copyFiles = (sender, e) =>
+            {
+                if (e.Control && e.KeyCode == Keys.C)
+                {
+                    Clipboard.SetFileDropList(new StringCollection { "/tmp/a.txt", "/tmp/b c.txt" });
+                    e.SuppressKeyPress = true;
+                }
+            };
+            Desktop.OnUi(() => Desktop.OtherText.KeyDown += copyFiles);
+            try
+            {
+                Assert.Equal("x", Desktop.RunAction(TextAction.OtherGetFileNames.ToString(), "x"));
+                Assert.Equal(Lines("/tmp/a.txt|/tmp/b c.txt"), Desktop.OnUi(() => Clipboard.GetText()));
+            }
+            finally
+            {
+                Desktop.OnUi(() => Desktop.OtherText.KeyDown -= copyFiles);
+            }
         }
 
         [Fact]
