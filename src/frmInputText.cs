@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using DolphinTextEditorMenu.Classes;
 using DolphinTextEditorMenu.Properties;
 
 namespace DolphinTextEditorMenu
@@ -70,6 +71,7 @@ namespace DolphinTextEditorMenu
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.TopMost = true;
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmInputText_KeyDown);
+            this.Shown += new System.EventHandler(this.frmInputText_Shown);
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -105,6 +107,15 @@ namespace DolphinTextEditorMenu
         #endregion
 
         #region " Events "
+
+        /// <summary>
+        /// Takes the keyboard from the window that the action works on, where no window manager
+        /// hands it to a new window.
+        /// </summary>
+        private void frmInputText_Shown(object sender, EventArgs e)
+        {
+            DllImport.SetForegroundWindow(this.Handle);
+        }
 
         private void frmInputText_KeyDown(object sender, KeyEventArgs e)
         {
