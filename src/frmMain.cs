@@ -89,9 +89,6 @@ namespace DolphinTextEditorMenu
             this.Name = "frmMain";
             this.ShowInTaskbar = false;
             this.Text = "Dolphin Text Editor Menu";
-            this.WindowState = System.Windows.Forms.FormWindowState.Minimized;
-            this.Load += new System.EventHandler(this.frmMain_Load);
-            this.Shown += new System.EventHandler(this.frmMain_Shown);
             this.TrayMenu.ResumeLayout(false);
             this.ResumeLayout(false);
 
@@ -119,14 +116,15 @@ namespace DolphinTextEditorMenu
 
         #region " Events "
 
-        private void frmMain_Load(object sender, EventArgs e)
+        // The form is never put on screen, with or without a window manager. The first Show, from
+        // Application.Run, registers the hotkey, which makes the handle that takes it.
+        protected override void SetVisibleCore(bool value)
         {
-            fSpecialKey.SetHotKey(this);
-        }
-
-        private void frmMain_Shown(object sender, EventArgs e)
-        {
-            this.Hide();
+            if (!this.IsHandleCreated)
+            {
+                fSpecialKey.SetHotKey(this);
+            }
+            base.SetVisibleCore(false);
         }
 
         protected override void WndProc(ref Message m)

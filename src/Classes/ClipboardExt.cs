@@ -84,6 +84,9 @@ namespace DolphinTextEditorMenu.Classes
             foreach (CopyPasteType type in new[] { CopyPasteType.ControlCControlV, CopyPasteType.ControlInsertShiftInsert })
             {
                 Clipboard.Clear();
+                // Under Mono the clear waits in the X connection until messages are handled. Sent
+                // after the keys, it would take the clipboard back from the window that copied.
+                Application.DoEvents();
                 if (type == CopyPasteType.ControlCControlV)
                 {
                     SendKeyCombination(VK_CONTROL, VK_C);

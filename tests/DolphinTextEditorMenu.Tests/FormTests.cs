@@ -33,6 +33,16 @@ namespace DolphinTextEditorMenu.Tests
         }
 
         [Fact]
+        public void MainFormStaysOffScreenWhenShown()
+        {
+            Assert.False(Desktop.OnUi(() =>
+            {
+                Desktop.MainForm.Show();
+                return Desktop.MainForm.Visible;
+            }));
+        }
+
+        [Fact]
         public void OptionsOkSavesAndRegistersTheHotKey()
         {
             try
