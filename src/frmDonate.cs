@@ -98,7 +98,15 @@ namespace DolphinTextEditorMenu
 
         private void btnDonate_Click(object sender, EventArgs e)
         {
-            Process.Start(Settings.Default.DonateUrl);
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                Process.Start(Settings.Default.DonateUrl);
+            }
+            else
+            {
+                // Mono 6 no longer hands an address to the desktop, which opens it with xdg-open.
+                Process.Start("xdg-open", Settings.Default.DonateUrl);
+            }
         }
 
         #endregion

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Specialized;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DolphinTextEditorMenu.Classes;
@@ -83,6 +85,38 @@ namespace DolphinTextEditorMenu.Tests
 
             Assert.Equal(string.Join(Environment.NewLine, "Words: 4", "Non-blank characters: 15", "Spaces / tabs: 4",
                 "Total characters: 19", "Paragraphs: 2", "Blank lines: 1", "Total lines: 3"), counts);
+        }
+
+        [Fact]
+        public void DonateHandsTheAddressToXdgOpen()
+        {
+            // An xdg-open of the test's own, first on PATH, that writes down the address it gets.
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            string opened = Path.Combine(folder, "opened");
+            string xdgOpen = Path.Combine(folder, "xdg-open");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(xdgOpen, "#!/bin/sh\nprintf %s \"$1\" > \"$0.part\" && mv \"$0.part\" " + opened + "\n");
+            Process.Start("chmod", "+x " + xdgOpen).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", folder + Path.PathSeparator + path);
+            try
+            {
+                Desktop.OnUi(() =>
+                {
+                    using (var donate = OpenForm<frmDonate>(FormType.Donate))
+                    {
+                        Control<Button>(donate, "btnDonate").PerformClick();
+                        Desktop.WaitUntil(() => File.Exists(opened));
+                    }
+                });
+
+                Assert.Equal(Settings.Default.DonateUrl, File.ReadAllText(opened));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]
