@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
 using DolphinTextEditorMenu.Classes;
 using DolphinTextEditorMenu.Properties;
@@ -76,7 +75,10 @@ namespace DolphinTextEditorMenu
             fMainForm = mainForm;
             InitializeComponent();
             Program.Translation.TranslateForm(this);
-            this.lstLanguages.Items.AddRange(Enum.GetValues(typeof(Language)).Cast<Language>().Select(language => (object)language.Title()).ToArray());
+            foreach (Language language in Enum.GetValues(typeof(Language)))
+            {
+                this.lstLanguages.Items.Add(language.Title());
+            }
             this.lstLanguages.SelectedItem = Settings.Default.Language;
             this.lstLanguages.SelectedIndexChanged += new System.EventHandler(this.lstLanguages_SelectedIndexChanged);
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
 using DolphinTextEditorMenu.Classes;
 using DolphinTextEditorMenu.Properties;
@@ -206,9 +205,15 @@ namespace DolphinTextEditorMenu
 
         private void DisplaySettings()
         {
-            this.cboModifier.Items.AddRange(fSpecialKey.HotModifiers.Cast<object>().ToArray());
+            foreach (HotModifierKeys modifier in fSpecialKey.HotModifiers)
+            {
+                this.cboModifier.Items.Add(modifier);
+            }
             this.cboModifier.SelectedItem = Settings.Default.HotModifier.ToEnumeration(typeof(HotModifierKeys));
-            this.cboKey.Items.AddRange(fSpecialKey.HotKeys.Cast<object>().ToArray());
+            foreach (Keys key in fSpecialKey.HotKeys)
+            {
+                this.cboKey.Items.Add(key);
+            }
             this.cboKey.SelectedItem = Settings.Default.HotKey.ToEnumeration(typeof(Keys));
 
             try

@@ -1,5 +1,5 @@
 using System;
-using System.Linq;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using DolphinTextEditorMenu.Classes;
 using DolphinTextEditorMenu.Properties;
@@ -110,8 +110,12 @@ namespace DolphinTextEditorMenu
 
         private void btnCopy_Click(object sender, EventArgs e)
         {
-            Clipboard.SetText(string.Join(Environment.NewLine,
-                this.lstCounts.Items.Cast<ListViewItem>().Select(item => item.Text + " " + item.SubItems[1].Text)));
+            var lines = new List<string>();
+            foreach (ListViewItem item in this.lstCounts.Items)
+            {
+                lines.Add(item.Text + " " + item.SubItems[1].Text);
+            }
+            Clipboard.SetText(string.Join(Environment.NewLine, lines));
         }
 
         #endregion
@@ -122,10 +126,27 @@ namespace DolphinTextEditorMenu
         {
             // Lines split as ProcessText splits them, and words on Program.WhiteSpaces.
             string[] lines = text.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
-            int words = lines.Sum(line => line.Split(Program.WhiteSpaces, StringSplitOptions.RemoveEmptyEntries).Length);
-            int spaces = lines.Sum(line => line.Count(c => Program.WhiteSpaces.Contains(c)));
-            int nonBlankCharacters = lines.Sum(line => line.Length) - spaces;
-            int paragraphs = lines.Count(line => line.Trim(Program.WhiteSpaces).Length > 0);
+            int words = 0;
+            int spaces = 0;
+            int characters = 0;
+            int paragraphs = 0;
+            foreach (string line in lines)
+            {
+                words += line.Split(Program.WhiteSpaces, StringSplitOptions.RemoveEmptyEntries).Length;
+                foreach (char character in line)
+                {
+                    if (Array.IndexOf(Program.WhiteSpaces, character) >= 0)
+                    {
+                        spaces++;
+                    }
+                }
+                characters += line.Length;
+                if (line.Trim(Program.WhiteSpaces).Length > 0)
+                {
+                    paragraphs++;
+                }
+            }
+            int nonBlankCharacters = characters - spaces;
 
             AddCount("Words:", words);
             AddCount("Non-blank characters:", nonBlankCharacters);

@@ -96,7 +96,7 @@ namespace DolphinTextEditorMenu.Classes
                     SendKeyCombination(VK_CONTROL, VK_INSERT);
                 }
 
-                if (PumpMessages(CopyWaitMilliseconds, ClipboardHoldsData))
+                if (PumpMessages(CopyWaitMilliseconds, true))
                 {
                     fCopyPasteType = type;
                     return true;
@@ -131,7 +131,7 @@ namespace DolphinTextEditorMenu.Classes
                     return;
             }
 
-            PumpMessages(PasteWaitMilliseconds, () => false);
+            PumpMessages(PasteWaitMilliseconds, false);
         }
 
         private static bool ClipboardHoldsData()
@@ -149,15 +149,16 @@ namespace DolphinTextEditorMenu.Classes
         }
 
         /// <summary>
-        /// Pumps messages until done returns true or the time is up, and returns whether it did.
+        /// Pumps messages until the time is up, or until the clipboard holds data when
+        /// untilClipboardHoldsData is set, and returns whether it does.
         /// </summary>
-        private static bool PumpMessages(int milliseconds, Func<bool> done)
+        private static bool PumpMessages(int milliseconds, bool untilClipboardHoldsData)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (watch.ElapsedMilliseconds < milliseconds)
             {
                 Application.DoEvents();
-                if (done())
+                if (untilClipboardHoldsData && ClipboardHoldsData())
                 {
                     return true;
                 }
