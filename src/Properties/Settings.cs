@@ -4,18 +4,23 @@ namespace DolphinTextEditorMenu.Properties
 {
     internal sealed partial class Settings
     {
+        public override void Save()
+        {
+            AssignEachValue(this);
+            base.Save();
+        }
+
         /// <summary>
         /// Mono writes only the settings that were assigned in the session: one that was only read
         /// is saved empty, and a collection changed in place keeps its old value. Each setting is
-        /// assigned its own value first, so all are written as they stand.
+        /// assigned its own value before a save, so all are written as they stand.
         /// </summary>
-        public override void Save()
+        internal static void AssignEachValue(ApplicationSettingsBase settings)
         {
-            foreach (SettingsProperty property in this.Properties)
+            foreach (SettingsProperty property in settings.Properties)
             {
-                this[property.Name] = this[property.Name];
+                settings[property.Name] = settings[property.Name];
             }
-            base.Save();
         }
     }
 }
