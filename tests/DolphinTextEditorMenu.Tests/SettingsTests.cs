@@ -14,14 +14,15 @@ namespace DolphinTextEditorMenu.Tests
     {
         /// <summary>
         /// Runs in an application domain of its own, on a profile with no saved settings yet: reads
-        /// the language as frmMain does, hides an item as frmSelectMenuItems does, saves, and hands
-        /// back what a new start reads.
+        /// the language as frmMain does, hides an item as frmSelectMenuItems does, answers one
+        /// prompt, saves, and hands back what a new start reads.
         /// </summary>
         private static void SaveAndStartAgain()
         {
             Assert.Equal("English", Settings.Default.Language);
             Settings.Default.HiddenMenuItems.Add(TextAction.CaseUpper.ToString());
             Settings.Default.Save();
+            PromptValues.Default.AppendText = "\";\"";
             PromptValues.Default.Save();
 
             AppDomain.CurrentDomain.SetData("Language", new Settings().Language);
