@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using DolphinTextEditorMenu.Properties;
 
@@ -187,11 +188,13 @@ namespace DolphinTextEditorMenu.Classes
                     // Return focus to the last selected window before we paste the text back in
                     // - make sure we wait till the selection has definately changed
                     Common.DLLSetForegroundWindow(storedWindowHandle);
-                    // This busy-waits, pumping messages, until the stored window is really in the
-                    // foreground. A paste sent earlier could land in this program's own window.
-                    while (DllImport.GetForegroundWindow() != storedWindowHandle)
+                    // This waits, pumping messages, until the stored window is really in the
+                    // foreground, for at most about a second. A paste sent earlier could land in
+                    // this program's own window.
+                    for (int i = 0; i < 100 && DllImport.GetForegroundWindow() != storedWindowHandle; i++)
                     {
                         Application.DoEvents();
+                        Thread.Sleep(10);
                     }
 
                     // Set text and paste clipboard and then restore old one
@@ -390,11 +393,14 @@ namespace DolphinTextEditorMenu.Classes
             ClipboardExt.Store();
 
             // Make sure the Dolphin window has the focus again - needed because a call to DolphinMenu.exe window might have gained focus
-            while (DllImport.GetForegroundWindow() != storedWindowHandle)
+            for (int i = 0; i < 100 && DllImport.GetForegroundWindow() != storedWindowHandle; i++)
             {
-                // The loop repeats the call until the stored window reports being in front. It
-                // does not return while another window keeps the foreground.
+                // The loop repeats the call until the stored window reports being in front, for at
+                // most about a second. A closed window, or one the system keeps back, leaves the
+                // copy to the window that is in front.
                 Common.DLLSetForegroundWindow(storedWindowHandle);
+                Application.DoEvents();
+                Thread.Sleep(10);
             }
 
             // Wait for the window to have focus
@@ -608,13 +614,19 @@ namespace DolphinTextEditorMenu.Classes
             // Split the text up
             SplitText(ref text, out lines);
 
-            // Put the first number found in each line, padded with zeros to 10 characters, in front of the line
+            // Put the first number found in each line, padded with zeros to the longest number's
+            // width (at least 10 characters), in front of the line
+            int Width = 10;
+            foreach (String s in lines)
+            {
+                Width = Math.Max(Width, GetNumberOnLeft(s).Length);
+            }
             for (int i = 0; i < lines.Count; i++)
             {
-                // Each line gets a 10-character key prepended, so a plain text sort orders lines
+                // Each line gets a key of that width prepended, so a plain text sort orders lines
                 // by number. "item 42" becomes "0000000042item 42", and "a" (no digits) becomes
                 // "0000000000a".
-                lines[i] = GetNumberOnLeft(lines[i]) + lines[i];
+                lines[i] = GetNumberOnLeft(lines[i]).PadLeft(Width, '0') + lines[i];
             }
 
             // Sort the lines
@@ -624,9 +636,8 @@ namespace DolphinTextEditorMenu.Classes
             // Remove the temp number
             foreach (String s in lines)
             {
-                // Substring(10) takes off exactly the 10 characters added above. The prefix and
-                // this number must stay in step.
-                text.AppendLine(s.Substring(10));
+                // Substring(Width) takes off exactly the characters added above.
+                text.AppendLine(s.Substring(Width));
             }
 
             RemoveLastNewLine(ref text);
@@ -1171,10 +1182,13 @@ namespace DolphinTextEditorMenu.Classes
 
                 try
                 {
-                    // A failure to set the clipboard is ignored, leaving it as it was.
                     Clipboard.SetText(Output);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    // The clipboard keeps what it held, so the user is told.
+                    MessageBox.Show(ex.Message, "Error".Translate(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
         }
 
@@ -1473,8 +1487,9 @@ namespace DolphinTextEditorMenu.Classes
             // Wrap each line after the set number of characters
             foreach (StringBuilder s in lines)
             {
-                // Determine number of line breaks required for each string
-                int LineBreaks = s.Length / CharCount;
+                // Determine number of line breaks required for each string. A count of 0 leaves
+                // the line as it is, as a negative one does.
+                int LineBreaks = CharCount > 0 ? s.Length / CharCount : 0;
 
                 // Add the breaks at the correct points in the string - process from the back
                 for (int i = LineBreaks; i >= 1; i--)

@@ -14,9 +14,9 @@ namespace DolphinTextEditorMenu.Classes
     {
         static readonly string fStartupfolder = Environment.GetFolderPath(Environment.SpecialFolder.Startup);
         /// <summary>
-        /// Matching is case-insensitive through ToUpper, so "dolphin text editor menu.lnk" also
-        /// counts. A missing Startup folder throws here, and StartupShortcutExists itself has no
-        /// catch.
+        /// Matching is case-insensitive through ToUpperInvariant, so "dolphin text editor menu.lnk"
+        /// also counts, whatever the culture. A missing Startup folder throws here, and
+        /// StartupShortcutExists itself has no catch.
         /// </summary>
         public static bool StartupShortcutExists()
         {
@@ -24,7 +24,7 @@ namespace DolphinTextEditorMenu.Classes
             filestodelete.AddRange(Directory.GetFiles(fStartupfolder, "*.lnk"));
             foreach (string selectedfilenopath in filestodelete)
             {
-                string selectedfilename = Path.GetFileNameWithoutExtension(selectedfilenopath).ToUpper();
+                string selectedfilename = Path.GetFileNameWithoutExtension(selectedfilenopath).ToUpperInvariant();
                 if (selectedfilename == "DOLPHIN TEXT EDITOR MENU") 
                     return true;
             }
@@ -66,9 +66,9 @@ namespace DolphinTextEditorMenu.Classes
                 filestodelete.AddRange(Directory.GetFiles(fStartupfolder, "*.lnk"));
                 foreach (string selectedfilenopath in filestodelete)
                 {
-                    string selectedfilename = Path.GetFileNameWithoutExtension(selectedfilenopath).ToUpper();
-                    if (selectedfilename == "DOLPHIN TEXT EDITOR MENU") File.Delete(selectedfilenopath);
-                    if (selectedfilename == "DOLPHINTEXTEDITORMENU") File.Delete(selectedfilenopath);
+                    string selectedfilename = Path.GetFileNameWithoutExtension(selectedfilenopath).ToUpperInvariant();
+                    if (selectedfilename == "DOLPHIN TEXT EDITOR MENU") System.IO.File.Delete(selectedfilenopath);
+                    if (selectedfilename == "DOLPHINTEXTEDITORMENU") System.IO.File.Delete(selectedfilenopath);
                 }
             }
             catch

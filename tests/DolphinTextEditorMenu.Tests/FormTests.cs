@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Specialized;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DolphinTextEditorMenu.Classes;
 using DolphinTextEditorMenu.Properties;
@@ -66,6 +69,45 @@ namespace DolphinTextEditorMenu.Tests
                     Desktop.MainForm.ActionMenu.Close();
                     ChooseHotKey(HotModifierKeys.Control, Keys.NumPad0);
                 });
+            }
+        }
+
+        [Fact]
+        public void OptionsStartupCheckBoxAddsAndRemovesTheShortcutInAnyCulture()
+        {
+            // Mono has no Startup folder, so the shortcut goes to a folder of the test's own.
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            FieldInfo startupFolder = typeof(StartupShortcut).GetField("fStartupfolder", BindingFlags.NonPublic | BindingFlags.Static);
+            object startupFolderBefore = startupFolder.GetValue(null);
+            startupFolder.SetValue(null, folder);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            // Turkish upper-cases the i of "Dolphin" as a dotted İ. The culture flows into OnUi.
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
+            try
+            {
+                Desktop.OnUi(() =>
+                {
+                    var options = OpenForm<frmOptions>(FormType.Options);
+                    Control<CheckBox>(options, "chkStartup").Checked = true;
+                    Control<Button>(options, "btnOk").PerformClick();
+                });
+                Assert.True(File.Exists(Path.Combine(folder, "Dolphin Text Editor Menu.lnk")));
+
+                Desktop.OnUi(() =>
+                {
+                    var options = OpenForm<frmOptions>(FormType.Options);
+                    Assert.True(Control<CheckBox>(options, "chkStartup").Checked);
+                    Control<CheckBox>(options, "chkStartup").Checked = false;
+                    Control<Button>(options, "btnOk").PerformClick();
+                });
+                Assert.Empty(Directory.GetFiles(folder));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                startupFolder.SetValue(null, startupFolderBefore);
+                Directory.Delete(folder, true);
             }
         }
 

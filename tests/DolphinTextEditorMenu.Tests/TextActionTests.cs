@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DolphinTextEditorMenu.Classes;
 using DolphinTextEditorMenu.Properties;
@@ -36,6 +37,7 @@ namespace DolphinTextEditorMenu.Tests
         [InlineData(TextAction.SortLinesDescendingText, null, "b|a|c", "c|b|a")]
         [InlineData(TextAction.SortLinesAscendingNumeric, null, "x10|x9|x100", "x9|x10|x100")]
         [InlineData(TextAction.SortLinesDescendingNumeric, null, "x10|x9|x100", "x100|x10|x9")]
+        [InlineData(TextAction.SortLinesAscendingNumeric, null, "x12345678901|x2", "x2|x12345678901")]
         [InlineData(TextAction.SortLinesLength, null, "ccc|b|a|bb", "a|b|bb|ccc")]
         [InlineData(TextAction.SortLinesReverse, null, "a|c|b", "b|c|a")]
         [InlineData(TextAction.RemoveBlankLines, null, "a|| \t|b", "a|b")]
@@ -64,6 +66,7 @@ namespace DolphinTextEditorMenu.Tests
         [InlineData(TextAction.WrapSentence, null, "Hi?! Yo.", "Hi?!|Yo.")]
         [InlineData(TextAction.WrapWord, "10", "aaa bbb ccc||d", "aaa bbb |ccc||d")]
         [InlineData(TextAction.WrapCharacter, "3", "abcdefg|ab", "abc|def|g|ab")]
+        [InlineData(TextAction.WrapCharacter, "0", "abcdefg|ab", "abcdefg|ab")]
         [InlineData(TextAction.OtherJoinUpLines, "\", \"", "a|b|c", "a, b, c")]
         [InlineData(TextAction.OtherRepeatText, "2", "ab", "ababab")]
         public void ActionChangesTheSelection(TextAction action, string prompt, string text, string expected)
@@ -138,6 +141,27 @@ namespace DolphinTextEditorMenu.Tests
             {
                 Desktop.OnUi(() => Desktop.OtherText.KeyDown -= copyFiles);
             }
+        }
+
+        [Fact]
+        public void ActionOverAClosedWindowEnds()
+        {
+            IntPtr closedWindow = Desktop.OnUi(() =>
+            {
+                using (var form = new Form())
+                {
+                    form.Show();
+                    return form.Handle;
+                }
+            });
+
+            // On a thread of its own, so that a hang fails the test and leaves the UI thread free.
+            var action = new Thread(() => ProcessText.Execute(Desktop.MainForm, TextAction.CaseUpper.ToString(), closedWindow));
+            action.SetApartmentState(ApartmentState.STA);
+            action.IsBackground = true;
+            action.Start();
+
+            Assert.True(action.Join(15000));
         }
 
         [Fact]
